@@ -286,19 +286,6 @@ public class CompletePanelController : MonoBehaviour {
 		GameData.AchievementCount += DrinkViewInGame();
 	}
 
-	private int RamenIMGNum(int number){
-		List<int> _limitedNum = new List<int>();
-		_limitedNum.Add (12);_limitedNum.Add (26);_limitedNum.Add (40);_limitedNum.Add (54);_limitedNum.Add (68);_limitedNum.Add (82);
-		for(int i = 0 ; i < _limitedNum.Count ; i ++){
-			// Returns 1 for numbers up to 12, 2 up to 26, and so on in steps of 14 up to 82;
-			// anything above 82 returns 0.
-			if(number <= _limitedNum[i]){
-				return i + 1;
-			}
-		}
-		return 0;
-	}
-
 	//飲品服務判斷
 	private int DrinkViewInGame(){
 		int count = 0;

@@ -131,6 +131,17 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
             OnButtonClick(ac);
        
         }
+        // The Material panel is requested the same way, by the level-complete dialog's menu button.
+        if(GameData.MaterialPanelFlag)
+        {
+            GameData.MaterialPanelFlag = false;
+            ButtonScript mt = new ButtonScript();
+            mt.Parent = gameObject;
+            mt.FunctionName = "OnButtonClick";
+            mt.ButtonType = 6;
+            mt.ButtonName = "Material";
+            OnButtonClick(mt);
+        }
     }
 
     #region --UI View---
@@ -631,7 +642,7 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
         
         // Star totals required to lift each cloud, indexed by CloudIndex; index 0 guards levels
         // 31-45, index 1 guards 46-60, and so on.
-        int[] unlockPoint = { 60, 90, 140, 190, 220, 255, 290, 330, 365, 405 };
+        int[] unlockPoint = GameData.unlockPoint;
         ScrollLockPan.SetActive(true);
         ScrollLockPan.transform.SetAsLastSibling();
         if (GameData.LastLevelIndex <= 30)

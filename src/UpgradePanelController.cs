@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using Oblius.Assets.AllInOneAdnetworks;
 enum BTNTYPE{
 	STARTBTN,		//开始游戏
 	RAMENBTN,		//一般面食
@@ -295,6 +296,12 @@ public class UpgradePanelController : MonoBehaviour {
 	}
 
 	void OnFreeOkBtnClick () {
+		AdNetworksManager.instance.ShowInterstitial(()=>
+			{
+				Debug.Log("Interstitial Closed");
+			}
+		);
+		OnCloseBtn ();
 	}
 
 	void OnFreeNoBtnClick () {

@@ -52,7 +52,7 @@ namespace UnityEngine
             catch (Exception e)
             {
                 while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-                Log("error: " + e.GetType().Name + ": " + e.Message + " at " + Where(e)); if (Environment.GetEnvironmentVariable("DBG") != null) Console.WriteLine(e);
+                Log("error: " + e.GetType().Name + ": " + e.Message + " at " + Where(e));
             }
         }
 
