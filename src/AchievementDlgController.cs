@@ -79,8 +79,8 @@ public class AchievementDlgController : MonoBehaviour
     void tutorial()
     { 
         // TutBtnObject is set only when the first dish is unlocked and unclaimed; otherwise it
-        // stays null here and the tutorial gets no button.
-        if (GameData.TutorialFlag("LevelStartBtn") && !GameData.TutorialFlag("AchieveClaim"))
+        // stays null here and the step waits for a button to point at.
+        if (TutBtnObject != null && GameData.TutorialFlag("LevelStartBtn") && !GameData.TutorialFlag("AchieveClaim"))
         { 
             TutorialPanel.SetActive(true);
             TutorialPanel.GetComponent<TutorialController>().TutName = "AchieveClaim";

@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// Saves GameData's player progress in PlayerPrefs, one key per field named after it (arrays and
 /// lists comma-joined, bools 0/1, PowerTime as ticks), and reads it back; a missing key gives a new
-/// player's value, so an empty save reads as a new player.
+/// player's value, so an empty save reads as a new player. The map's one-time panel requests
+/// (AchievementPanelFlag, MaterialPanelFlag) pass from one scene to the next and are not saved.
 /// </summary>
 public class GameSaveController
 {
@@ -26,8 +27,6 @@ public class GameSaveController
 		PlayerPrefs.SetInt("LevelIndex", GameData.LevelIndex);
 		PlayerPrefs.SetInt("AchievementCount", GameData.AchievementCount);
 		PlayerPrefs.SetInt("UpgradeMatCount", GameData.UpgradeMatCount);
-		SetBool("AchievementPanelFlag", GameData.AchievementPanelFlag);
-		SetBool("MaterialPanelFlag", GameData.MaterialPanelFlag);
 		SetBool("LockClickFlag", GameData.LockClickFlag);
 		SetList("TutorialText", GameData.TutorialText);
 		SetList("UpgradeRamen", GameData.UpgradeRamen);
@@ -61,8 +60,6 @@ public class GameSaveController
 		GameData.LevelIndex = PlayerPrefs.GetInt("LevelIndex", 0);
 		GameData.AchievementCount = PlayerPrefs.GetInt("AchievementCount", 0);
 		GameData.UpgradeMatCount = PlayerPrefs.GetInt("UpgradeMatCount", 0);
-		GameData.AchievementPanelFlag = GetBool("AchievementPanelFlag", false);
-		GameData.MaterialPanelFlag = GetBool("MaterialPanelFlag", false);
 		GameData.LockClickFlag = GetBool("LockClickFlag", false);
 		GameData.TutorialText.Clear();
 		GameData.TutorialText.AddRange(Parts("TutorialText"));

@@ -32,6 +32,8 @@ public class GameSceneController : MonoBehaviour
     private List<int> DeliverySlot = new List<int>();
     private List<float> DeliveryTime = new List<float>();
     private bool DrinkTutorial;
+    // The drink or snack that the tutorial's step points at, until its forwarded tap comes.
+    private FoodBtnScript TutorialFood;
 
     void Start()
     {
@@ -103,7 +105,8 @@ public class GameSceneController : MonoBehaviour
 
     void Update()
     {
-        if (!StartFlag)
+        // Once the clock has run out the level is over: LevelEnd runs once a level.
+        if (!StartFlag || m_time <= 0)
             return;
         m_time -= Time.deltaTime;
         for (int i = DeliverySlot.Count - 1; i >= 0; i--)
@@ -126,12 +129,18 @@ public class GameSceneController : MonoBehaviour
 
     /// <summary>
     /// A food goes into the bowl; drinks and the snack are only ticked, by FoodBtnScript itself, until
-    /// the guest takes them.
+    /// the guest takes them. The tutorial forwards its copy's tap without that tick, so the drink or
+    /// snack that its step points at is ticked here.
     /// </summary>
     void OnFoodBtnClick(FoodBtnScript _Script)
     {
         if (_Script.FoodType != "Food")
+        {
+            if (_Script == TutorialFood && !_Script.ClickFlag)
+                _Script.ClickFlag = true;
+            TutorialFood = null;
             return;
+        }
         BowlFoods.Add(_Script._Index);
         _Script.DecreaseCount();
         SoupInBowl.GetComponent<AudioSource>().Play();
@@ -200,9 +209,9 @@ public class GameSceneController : MonoBehaviour
         CompletePanel.GetComponent<CompletePanelController>().InitCompleteDlg(stars, m_score);
 
         int last = GameData.LastLevelIndex;
-        // Levels 30, 45, ... 165 end under a cloud (LevelSceneController.LockPanView), which lifts
+        // Levels 30, 45, ... 150 end under a cloud (LevelSceneController.LockPanView), which lifts
         // only at its star total.
-        bool cloud = last >= 30 && last <= 165 && (last - 30) % 15 == 0 && GameData.TotalStarCount < GameData.unlockPoint[(last - 30) / 15];
+        bool cloud = last >= 30 && last <= 150 && (last - 30) % 15 == 0 && GameData.TotalStarCount < GameData.unlockPoint[(last - 30) / 15];
         if (last < 180 && GameData.LevelStars[last - 1] > 0 && !cloud)
             GameData.LastLevelIndex = last + 1;
 
@@ -262,7 +271,8 @@ public class GameSceneController : MonoBehaviour
         TutorialPanel.SetActive(true);
         TutorialPanel.GetComponent<TutorialController>().TutName = name;
         TutorialPanel.GetComponent<TutorialController>().TUTBUTTON = button;
-        TutorialPanel.GetComponent<TutorialController>().METHODFDSRIPT = button == null ? null : button.GetComponent<FoodBtnScript>();
+        TutorialFood = button == null ? null : button.GetComponent<FoodBtnScript>();
+        TutorialPanel.GetComponent<TutorialController>().METHODFDSRIPT = TutorialFood;
         TutorialPanel.GetComponent<TutorialController>().InitTutorialPanel();
     }
     #endregion

@@ -654,11 +654,11 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
         // lockedpoint+15.
         lockedpoint = 30 + 15 * CloudIndex;
 
-        // LockClickFlag is only set when the player stands on the first level past the cloud and
-        // has reached that cloud's star total; on every other level it is cleared.
-        if (GameData.LastLevelIndex == lockedpoint + 1)
+        // LockClickFlag is only set when the player stands on the first level past the cloud just
+        // passed and has reached that cloud's star total; on every other level it is cleared.
+        if (CloudIndex > 0 && GameData.LastLevelIndex == lockedpoint - 14)
         {
-            if (GameData.TotalStarCount >= unlockPoint[CloudIndex])
+            if (GameData.TotalStarCount >= unlockPoint[CloudIndex - 1])
                 GameData.LockClickFlag = true;
         }
         else
@@ -666,10 +666,13 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
 
         GameDataSave();
 
-        // At 165 or more no cloud is placed, so the last group is never covered; the flag is still
-        // saved above.
+        // At 165 or more no cloud is placed, so the last group is never covered and the pan is
+        // hidden; the flag is still saved above.
         if (lockedpoint >= 165)
+        {
+            ScrollLockPan.SetActive(false);
             return;
+        }
 
         ScrollLockPan.GetComponent<RectTransform>().sizeDelta = new Vector2(GameData.Can_Size.x, GameData.Can_Size.y*2);
         Rect buttonParentRect = LevelBtnParent.GetComponent<RectTransform>().rect;

@@ -105,16 +105,16 @@ public class PausePanelController : MonoBehaviour {
 
     void OnRetryBtnClick()
     {
-        // A retry costs 3 power and is saved before any scene loads. If 3 or less is left
-        // afterwards, the player goes to the level scene instead of replaying.
-        GameData.PowerCount -= 3;
-        GameDataSave();
-        if(GameData.PowerCount <= 3)
+        // A retry costs 3 power. With less than 3 the player goes to the level scene and nothing
+        // is taken; otherwise 3 is taken and saved before the level replays.
+        if(GameData.PowerCount < 3)
         {
             Application.LoadLevel("LevelScene");
         }
         else
         {
+            GameData.PowerCount -= 3;
+            GameDataSave();
             Application.LoadLevel("GameScene");
         }
     }

@@ -81,14 +81,20 @@ public class GameSceneTests : GameTest
 		Click("continueBtn");
 		Assert.True(Game().StartFlag);
 		Assert.False(Shown("PausePanel"));
+		Game().m_score = 100;
 		host.Run(61);
 		Assert.True(Shown("CompletePanel"));
+		Click("PauseBtn");
+		Click("continueBtn");
+		host.Run(1);
+		Reload();
+		Assert.Equal(100, GameData.CoinCount);
 	}
 
 	[Theory]
-	[InlineData(7, "GameScene")]
-	[InlineData(6, "LevelScene")]
-	public void RetryTakesThreeStamina(int power, string scene)
+	[InlineData(7, "GameScene", 4)]
+	[InlineData(2, "LevelScene", 2)]
+	public void RetryTakesThreeStamina(int power, string scene, int saved)
 	{
 		GameData.PowerCount = power;
 		Play(1, true);
@@ -96,7 +102,7 @@ public class GameSceneTests : GameTest
 		Click("RetryBtn");
 		Assert.Equal("scene: " + scene, LastScene());
 		Reload();
-		Assert.Equal(power - 3, GameData.PowerCount);
+		Assert.Equal(saved, GameData.PowerCount);
 	}
 
 	[Fact]
@@ -232,14 +238,15 @@ public class GameSceneTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(56, 30)]
-	[InlineData(57, 31)]
-	public void NextLevelIsHeldAtACloud(int total, int last)
+	[InlineData(30, 56, 30)]
+	[InlineData(30, 57, 31)]
+	[InlineData(165, 300, 166)]
+	public void NextLevelIsHeldAtACloud(int level, int total, int last)
 	{
-		GameData.LastLevelIndex = 30;
+		GameData.LastLevelIndex = level;
 		GameData.TotalStarCount = total;
-		Play(30, true);
-		EndWith(GameData.LevelScoreNumber[29]);
+		Play(level, true);
+		EndWith(GameData.LevelScoreNumber[level - 1]);
 		Reload();
 		Assert.Equal(last, GameData.LastLevelIndex);
 	}
@@ -291,5 +298,23 @@ public class GameSceneTests : GameTest
 		Assert.True(Game().StartFlag);
 		Reload();
 		Assert.True(GameData.TutorialFlag("GetCoin"));
+	}
+
+	[Fact]
+	public void TutorialDrinkAndSnackAreServedAndPaid()
+	{
+		GameData.TutorialText.AddRange(new[] { "Welcome", "FirstBtn", "LevelStartBtn", "FirstPerson", "FirstRamenView", "FirstFood", "SecondFood", "SoupFood", "CompleteFood", "GetCoin" });
+		GameData.KitchenUpgrade[0] = GameData.KitchenUpgrade[4] = 1;
+		Play(1, false);
+		int drink = Count(7);
+		Click("TutorialPanel");
+		Click("Food_8(Clone)");
+		Click("New Game Object");
+		Assert.Equal(drink - 1, Count(7));
+		Click("Food_16(Clone)");
+		Click("Guest");
+		Click("Guest");
+		Click("Guest");
+		Assert.Equal(GameData.FoodCost[7].m_Coin + GameData.FoodCost[15].m_Coin, Game().m_score);
 	}
 }

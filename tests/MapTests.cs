@@ -142,13 +142,36 @@ public class MapTests : GameTest
     [Theory]
     [InlineData(30, "31-45")]
     [InlineData(31, "46-60")]
-    [InlineData(165, "")]
     public void LockCloudCoversTheNextFifteenLevels(int last, string range)
     {
         GameData.LastLevelIndex = last;
         Map();
         Assert.Equal(range, TextOf(Lock + "LockBg/LockImg/Text"));
-        Assert.Equal(range != "", Find(Lock + "LockBtn").GetComponent<ButtonScript>() != null);
+        Assert.NotNull(Find(Lock + "LockBtn").GetComponent<ButtonScript>());
+    }
+
+    [Fact]
+    public void NoCloudPastLevel150AndTheScrollIsFree()
+    {
+        GameData.LastLevelIndex = 160;
+        Map();
+        Assert.False(Shown("MainPanel/Scrollect/LevelBtnParent/ScrollLockPan"));
+        Transform view = Find("MainPanel/Scrollect").transform;
+        float y = view.localPosition.y;
+        host.Drag("MainPanel/Scrollect", 100);
+        Assert.Equal(y + 100, view.localPosition.y);
+    }
+
+    [Theory]
+    [InlineData(31, 65, "congratulations_0", 0)]
+    [InlineData(32, 65, "so_easy_0", 2)]
+    public void LiftedCloudIsCongratulatedOnTheFirstLevelPastIt(int last, int total, string title, int line)
+    {
+        GameData.LastLevelIndex = last; GameData.TotalStarCount = total;
+        Map();
+        Click(Lock + "LockBtn");
+        Assert.Equal(title, SpriteOf("MainPanel/LockExplainPan/Dlg/SoEasy"));
+        Assert.Equal(GameData.LanguageYindao[0][(int)ResIndex.ResLock].RESLOCKNAME[line], TextOf("MainPanel/LockExplainPan/Dlg/Explain"));
     }
 
     [Fact]
@@ -173,6 +196,19 @@ public class MapTests : GameTest
 
         Click(Ach + "Tab2");
         Assert.Equal(15, Find(Ach + "A_content/List").transform.childCount);
+    }
+
+    [Fact]
+    public void AchievementTutorialWaitsForAClaimableDish()
+    {
+        GameData.TutorialText.AddRange(new[] { "Welcome", "FirstBtn", "LevelStartBtn" });
+        Save();
+        host.LoadScene("LevelScene");
+        Click("AchievementBtn");
+        host.Run(1.2f);
+        Assert.DoesNotContain(host.Log, l => l.StartsWith("error:"));
+        Assert.False(Shown("MainPanel/TutorialPanel"));
+        Assert.True(Shown(Ach + "A_title"));
     }
 
     [Fact]
@@ -337,7 +373,7 @@ public class MapTests : GameTest
     static void SetPlayer(int k)
     {
         GameData.SoundFlag = GameData.MusicFlag = k != 1;
-        GameData.AchievementPanelFlag = GameData.MaterialPanelFlag = GameData.LockClickFlag = k == 1;
+        GameData.LockClickFlag = k == 1;
         GameData.LanguageIndex = k; GameData.CashCount = 10 * k + 1; GameData.CoinCount = 20 * k + 3; GameData.PowerCount = 5 + k;
         GameData.PowerTime = new DateTime(2020, 1, k, 3, 4, 5); GameData.HaveStar = 7 * k; GameData.TotalStarCount = 9 * k;
         GameData.LastLevelIndex = 40 + k; GameData.LevelIndex = 30 + k; GameData.AchievementCount = k + 2; GameData.UpgradeMatCount = k + 4;
@@ -354,8 +390,7 @@ public class MapTests : GameTest
 
     static string Player()
     {
-        return J(new object[] { GameData.SoundFlag, GameData.MusicFlag, GameData.AchievementPanelFlag, GameData.MaterialPanelFlag,
-            GameData.LockClickFlag, GameData.LanguageIndex, GameData.CashCount, GameData.CoinCount, GameData.PowerCount,
+        return J(new object[] { GameData.SoundFlag, GameData.MusicFlag, GameData.LockClickFlag, GameData.LanguageIndex, GameData.CashCount, GameData.CoinCount, GameData.PowerCount,
             GameData.PowerTime.Ticks, GameData.HaveStar, GameData.TotalStarCount, GameData.LastLevelIndex, GameData.LevelIndex,
             GameData.AchievementCount, GameData.UpgradeMatCount, J(GameData.LevelStars), J(GameData.TutorialText), J(GameData.UpgradeRamen),
             J(GameData.UpgradeRamenFlag), J(GameData.ClaimRamenFlag), J(GameData.UpgradeDrink), J(GameData.UpgradeDrinkFlag),
@@ -367,11 +402,14 @@ public class MapTests : GameTest
     public void SaveIsReadBackWholeInANewRun()
     {
         SetPlayer(1);
+        GameData.AchievementPanelFlag = true;
         string saved = Player();
         Save();
         new Host();
         SetPlayer(2);
+        GameData.AchievementPanelFlag = false;
         Reload();
         Assert.Equal(saved, Player());
+        Assert.False(GameData.AchievementPanelFlag);
     }
 }

@@ -4,7 +4,8 @@
 // or game's; RectTransform and Transform are ignored) or a setting: size=W,H (sizeDelta), pos=X,Y (localPosition),
 // active=false, or Class.field=value for a public field of that component on this object. Values: int,
 // float, bool, string as is; GameObject = path from a root of the same file ("Root/Child/..."); a
-// component = that path, then GetComponent of the field's type; arrays = comma-separated elements. References resolve after the whole file is read.
+// component = that path, then GetComponent of the field's type; another asset (AudioClip) = its Resources path, e.g.
+// AudioSource.clip=sound/NAME; arrays = comma-separated elements. References resolve after the whole file is read.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -138,6 +139,12 @@ namespace UnityEngine
                 Component c = o.comps.Find(x => t.IsInstanceOfType(x));
                 if (c == null) throw Bad(at, "no " + t.Name + " on " + val);
                 return c;
+            }
+            if (typeof(Object).IsAssignableFrom(t))
+            {
+                Object asset = Resources.Load(val, t);
+                if (asset == null) throw Bad(at, "no " + t.Name + " " + val);
+                return asset;
             }
             try { return Convert.ChangeType(val, t, CultureInfo.InvariantCulture); }
             catch (Exception) { throw Bad(at, "bad " + t.Name + " value " + val); }
