@@ -14,6 +14,10 @@ public class CompletePanelController : MonoBehaviour {
 	public GameObject TutorialPan;
 
 	void Start(){
+		// InitCompleteDlg may already have run Start; running it again would hide the stars it showed.
+		if(_LevelIMG != null){
+			return;
+		}
 
 		if(this.GetComponent<AudioSource>() == null){
 			this.gameObject.AddComponent<AudioSource>();

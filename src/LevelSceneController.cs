@@ -463,8 +463,9 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
 
 
         GameObject LevelNum = GameData.NumberSprite(LvNumSprite, GameData.LevelIndex.ToString());
-        // Always destroys child 0 because each DestroyImmediate moves the next child down.
-        for (int i = 0; i < Panel.transform.FindChild("Level_num").childCount; i++)
+        // Always destroys child 0 because each DestroyImmediate moves the next child down; the count
+        // is read once beforehand because it shrinks.
+        for (int i = 0, n = Panel.transform.FindChild("Level_num").childCount; i < n; i++)
             DestroyImmediate(Panel.transform.FindChild("Level_num").GetChild(0).gameObject);
 
         Panel.transform.FindChild("Level_num").GetComponent<RectTransform>().sizeDelta = LevelNum.GetComponent<RectTransform>().sizeDelta;
@@ -598,8 +599,9 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
     /// </summary>
     void PlayBtnClick()
     {
-        // A level costs 3 stamina; with fewer, the click does nothing.
-        if (GameData.PowerCount < 3 )
+        // A level costs 3 stamina; with fewer, or while the scene change already waits, the click
+        // does nothing.
+        if (GameData.PowerCount < 3 || IsInvoking("NextScene"))
             return;
 
         // At full stamina the refill timer is stopped, so it starts from now once stamina drops

@@ -657,8 +657,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             GuidArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
-            // This step reads the same text slot as NewItem2.
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 19] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 17 ] ;
         }
     }
 

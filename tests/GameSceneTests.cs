@@ -311,6 +311,7 @@ public class GameSceneTests : GameTest
 		Click("Food_8(Clone)");
 		Click("New Game Object");
 		Assert.Equal(drink - 1, Count(7));
+		Assert.Equal("Tap the snack, then the guest, to serve it.", TextOf("Canvas/GameControllerPanel/TutorialPanel/Guide_girl/Bubble/Text"));
 		Click("Food_16(Clone)");
 		Click("Guest");
 		Click("Guest");

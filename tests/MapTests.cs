@@ -114,6 +114,7 @@ public class MapTests : GameTest
 
         GameData.PowerCount = 24;
         Click(panel + "StartBtn");
+        Click(panel + "StartBtn");
         Assert.Equal(21, GameData.PowerCount);
         host.Run(1);
         Assert.True(Logged("scene: GameScene"));

@@ -27,6 +27,8 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Engine.Now + time });
         }
 
+        public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == this && i.method == methodName); }
+
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
             MethodInfo m = null;
