@@ -310,7 +310,7 @@ public class AchievementDlgController : MonoBehaviour
 
         // Needs an active object named MainPanel carrying LevelSceneController.
         GameObject.Find("MainPanel").GetComponent<LevelSceneController>().ViewCoinData();
-        GameObject.Find("MainPanel").GetComponent<LevelSceneController>().ViewUpgradeStatues();
+        GameObject.Find("MainPanel").GetComponent<LevelSceneController>().ViewUpgradeStatus();
     }
 
     void Update()

@@ -167,20 +167,18 @@ public class CompletePanelController : MonoBehaviour {
 			}
 			GetComponent<Animator>().Play("Star_"+starcount.ToString());
 
-			GameObject _Power = GameData.NumberSprite(GameData.S_N_closing_rewards, haveCash.ToString());
+			GameObject _Power = GameData.NumberSprite(GameData.S_N_closing_rewards, havePower.ToString());
 			_Power.transform.SetParent(_PowerNUM.transform);
 			_Power.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 			_Power.GetComponent<RectTransform>().localPosition = Vector3.zero;
 
-			GameObject _Cash = GameData.NumberSprite(GameData.S_N_closing_rewards, havePower.ToString());
+			GameObject _Cash = GameData.NumberSprite(GameData.S_N_closing_rewards, haveCash.ToString());
 			_Cash.transform.SetParent(_CashNUM.transform);
 			_Cash.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 			_Cash.GetComponent<RectTransform>().localPosition = Vector3.zero;
 
-			// havePower and haveCash always hold the same value, so the crossed names here give
-			// equal results.
-			GameData.CashCount += havePower;
-			GameData.PowerCount += haveCash;
+			GameData.CashCount += haveCash;
+			GameData.PowerCount += havePower;
 
 			// Power is capped at 24 after the reward is added.
 			if(GameData.PowerCount > 24){
@@ -198,12 +196,12 @@ public class CompletePanelController : MonoBehaviour {
 			_CompleteLost.GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_closing, "you_lost_" + GameData.LangFileName);
 			
 			GameObject _Cash = GameData.NumberSprite(GameData.S_N_closing_rewards, "0");
-			_Cash.transform.SetParent(_PowerNUM.transform);
+			_Cash.transform.SetParent(_CashNUM.transform);
 			_Cash.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 			_Cash.GetComponent<RectTransform>().localPosition = Vector3.zero;
 
 			GameObject _Power = GameData.NumberSprite(GameData.S_N_closing_rewards, "0");
-			_Power.transform.SetParent(_CashNUM.transform);
+			_Power.transform.SetParent(_PowerNUM.transform);
 			_Power.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 			_Power.GetComponent<RectTransform>().localPosition = Vector3.zero;
 		}

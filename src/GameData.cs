@@ -53,7 +53,7 @@ public class GameData
 		S_publicfoodbtn = I("publicfoodbtn"), S_pause = I("pause"), S_moregame = I("moregame"),
 		S_reward = I("reward"), S_setting = I("setting");
 	public static Sprite[] S_N_num = N("num"), S_N_count_down = N("count_down"), S_N_level_num = N("level_num_0"),
-		S_N_closing_Score = N("closing_score"), S_N_closing_rewards = N("closing_rewards"), S_N_pirce_num = N("price_num");
+		S_N_closing_Score = N("closing_score"), S_N_closing_rewards = N("closing_rewards"), S_N_price_num = N("price_num");
 
 	static Sprite[] I(string folder) { return Resources.LoadAll<Sprite>("Image/" + folder); }
 	static Sprite[] N(string folder) { return Resources.LoadAll<Sprite>("numFont/" + folder); }
@@ -103,7 +103,7 @@ public class GameData
 			r[(int)ResIndex.ResUpgrade].RESUPGRADEINTRO = Texts(40, i => w[22] + " " + (i + 1));
 			r[(int)ResIndex.ResUpgrade].RESUPGRADEEXPLAIN = Texts(40, i => w[23]);
 			r[(int)ResIndex.ResMarketUpgrades].RESMARKETUPGRADENAME = w[24..31];
-			r[(int)ResIndex.ResMarketUpgrades].RESMARKETUPGRADEINTO = w[31..38];
+			r[(int)ResIndex.ResMarketUpgrades].RESMARKETUPGRADEEXPLAIN = w[31..38];
 			r[(int)ResIndex.ResTasks].RESTASKS = w[38..41];
 			r[(int)ResIndex.ResTasksRamen].RESTASKSRAMENNAME = Texts(83, i => i == 0 ? "" : w[41] + " " + i);
 			r[(int)ResIndex.ResTasksDrinks].RESTASKSDRINKNAME = Texts(16, i => i == 0 ? "" : w[24 + (i - 1) / 5] + " " + ((i - 1) % 5 + 1));

@@ -43,7 +43,7 @@ public class GameSaveController
 		PlayerPrefs.Save();
 	}
 
-	public void GamedataRead()
+	public void GameDataRead()
 	{
 		GameData.SoundFlag = GetBool("SoundFlag", true);
 		GameData.MusicFlag = GetBool("MusicFlag", true);

@@ -162,7 +162,7 @@ public class GameSceneController : MonoBehaviour
     /// <summary>
     /// A normal delivery: the slot is refilled once the level's clock has run DeliveryDelay further.
     /// </summary>
-    public void AddTelePhonePogress(int slot)
+    public void AddTelePhoneProgress(int slot)
     {
         DeliverySlot.Add(slot);
         DeliveryTime.Add(m_time - DeliveryDelay);
@@ -272,7 +272,7 @@ public class GameSceneController : MonoBehaviour
         TutorialPanel.GetComponent<TutorialController>().TutName = name;
         TutorialPanel.GetComponent<TutorialController>().TUTBUTTON = button;
         TutorialFood = button == null ? null : button.GetComponent<FoodBtnScript>();
-        TutorialPanel.GetComponent<TutorialController>().METHODFDSRIPT = TutorialFood;
+        TutorialPanel.GetComponent<TutorialController>().METHODFOODSCRIPT = TutorialFood;
         TutorialPanel.GetComponent<TutorialController>().InitTutorialPanel();
     }
     #endregion

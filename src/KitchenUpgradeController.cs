@@ -74,7 +74,7 @@ public class KitchenUpgradeController : MonoBehaviour {
 		
 		
 	//说明文字
-		m_content[index].transform.FindChild("explain").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][3].RESMARKETUPGRADEINTO[index];
+		m_content[index].transform.FindChild("explain").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][3].RESMARKETUPGRADEEXPLAIN[index];
 
 	//加点图片
 		if(index == 4){
@@ -120,7 +120,7 @@ public class KitchenUpgradeController : MonoBehaviour {
 				m_content[index].transform.FindChild("upgradeBtn").GetChild(0).GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_upgradekitchen,"level_to_unlock_"+GameData.LangFileName);
 				m_content[index].transform.FindChild("upgradeBtn").GetChild(0).GetComponent<Image>().SetNativeSize();
 				
-				GameObject _child = GameData.NumberSprite(GameData.S_N_pirce_num,_upgrade_.m_needLevel.ToString());
+				GameObject _child = GameData.NumberSprite(GameData.S_N_price_num,_upgrade_.m_needLevel.ToString());
 				_child.transform.SetParent(m_content[index].transform.FindChild("upgradeBtn").GetChild(0));
 				_child.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
 				_child.GetComponent<RectTransform>().localPosition = new Vector3(40,10,0);
@@ -145,7 +145,7 @@ public class KitchenUpgradeController : MonoBehaviour {
 				m_content[index].transform.FindChild("upgradeBtn").GetChild(0).GetComponent<Image>().SetNativeSize();
 				
 
-				GameObject _child = GameData.NumberSprite(GameData.S_N_pirce_num,_upgrade_.m_needLevel.ToString());
+				GameObject _child = GameData.NumberSprite(GameData.S_N_price_num,_upgrade_.m_needLevel.ToString());
 				_child.transform.SetParent(m_content[index].transform.FindChild("upgradeBtn").GetChild(0));
 				_child.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
 				_child.GetComponent<RectTransform>().localPosition = new Vector3(40,10,0);

@@ -149,7 +149,7 @@ public class LanguageRes {
         }
     }
 
-    public string[] RESMARKETUPGRADEINTO
+    public string[] RESMARKETUPGRADEEXPLAIN
     {
         get
         {

@@ -60,7 +60,7 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
         // In test mode no cloud is placed, and OnEndDrag does not limit scrolling.
         if (!GameData.TestMode)
             LockPanView();
-        ViewUpgradeStatues(); 
+        ViewUpgradeStatus(); 
         Tutorial();
     }
 
@@ -95,7 +95,7 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
     /// <summary>
     /// m_Upgrade Item count View;
     /// </summary>
-    public void ViewUpgradeStatues()
+    public void ViewUpgradeStatus()
     {
         TutorialPanel.SetActive(false);
         if (GameData.AchievementCount <= 0)

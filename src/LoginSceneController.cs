@@ -36,7 +36,7 @@ public class LoginSceneController : MonoBehaviour
     void GameSaveDataRead()
     {
         GameSaveController script_save = new GameSaveController();
-        script_save.GamedataRead();
+        script_save.GameDataRead();
     }
 
     public void OnStartBtnClick()

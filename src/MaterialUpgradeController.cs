@@ -192,7 +192,7 @@ public class MaterialUpgradeController : MonoBehaviour
         InitContentObject(MatObject[index], index);
 
         // The main panel's upgrade status is refreshed before progress is saved.
-        GameObject.Find("MainPanel").GetComponent<LevelSceneController>().ViewUpgradeStatues();
+        GameObject.Find("MainPanel").GetComponent<LevelSceneController>().ViewUpgradeStatus();
         GameDataSave();
     }
 
@@ -236,7 +236,7 @@ public class MaterialUpgradeController : MonoBehaviour
     {
         yield return new WaitForSeconds(dt);
         GameSaveController script_save = new GameSaveController();
-        script_save.GamedataRead();
+        script_save.GameDataRead();
         Start();
     }
 }

@@ -10,7 +10,7 @@ public struct FoodCost{
 public struct MatUpgrade{
 	public int Level;
 	public string m_Name;
-	public string m_Conntent;
+	public string m_Content;
 	public int m_NeedStar;
 }
 public struct KitUpgrade {

@@ -15,15 +15,15 @@ public class TelephoneDlgController : MonoBehaviour {
 	
 	int m_totalcost;
 	int m_carrycount;
-	int _CarryCount;
+	int _CarryLimit;
 	// Use this for initialization
 	void Start () {
 		// A kitchen upgrade level of zero still lets the player carry one item, so the limit is
 		// never below 1.
-		_CarryCount = GameData.KitchenUpgrade[5];
-		if (_CarryCount == 0)
+		_CarryLimit = GameData.KitchenUpgrade[5];
+		if (_CarryLimit == 0)
 		{
-			_CarryCount++;
+			_CarryLimit++;
 		}
 		GameController = GameObject.Find("GameControllerPanel").GetComponent<GameSceneController>();
 		T_title = transform.FindChild("Title_").gameObject;
@@ -60,7 +60,7 @@ public class TelephoneDlgController : MonoBehaviour {
 
 		Transform t_dlg = transform.FindChild("Dlg");
 		CarryText = t_dlg.FindChild("Get_CountText").GetComponent<Text>();
-		CarryText.text = "0/"+_CarryCount;
+		CarryText.text = "0/"+_CarryLimit;
 		m_carrycount = 0;
 
 		HaveCoin = t_dlg.FindChild("Coin_count").gameObject;
@@ -84,7 +84,7 @@ public class TelephoneDlgController : MonoBehaviour {
 		}
 	  
 
-		GameObject t_scoreobject = GameData.NumberSprite(GameData.S_N_pirce_num, GameController.m_score.ToString());
+		GameObject t_scoreobject = GameData.NumberSprite(GameData.S_N_price_num, GameController.m_score.ToString());
 		t_scoreobject.transform.SetParent(HaveCoin.transform);
 
 		
@@ -186,20 +186,20 @@ public class TelephoneDlgController : MonoBehaviour {
 		else
 		{
 			// At the limit a new selection is ignored without any feedback.
-			if (m_carrycount >= _CarryCount)
+			if (m_carrycount >= _CarryLimit)
 			{
 				return;
 			}
 
 			FoodClickFlag[_level] = true;
 			m_carrycount++;
-			if (m_carrycount > _CarryCount)
+			if (m_carrycount > _CarryLimit)
 			{
-				m_carrycount = _CarryCount;
+				m_carrycount = _CarryLimit;
 			}
 			FoodBtn[_level].transform.FindChild("Check_mark").gameObject.SetActive(true);
 		}
-		CarryText.text = m_carrycount+"/"+_CarryCount;
+		CarryText.text = m_carrycount+"/"+_CarryLimit;
 	}
 	void OnCloseBtnClick()
 	{
@@ -208,7 +208,7 @@ public class TelephoneDlgController : MonoBehaviour {
 		{
 			FoodClickFlag[i] = false;
 		}
-		CarryText.text = m_carrycount+"/"+_CarryCount;
+		CarryText.text = m_carrycount+"/"+_CarryLimit;
 		gameObject.SetActive(false);
 	}
 	void OnFreeBtnClick(ButtonScript _script)
@@ -248,7 +248,7 @@ public class TelephoneDlgController : MonoBehaviour {
 			}
 			// Items are queued as pending delivery now, but the coins are only taken when BuyFood
 			// runs.
-			GameController.AddTelePhonePogress(i);
+			GameController.AddTelePhoneProgress(i);
 		}
 		// Normal delivery waits 2 seconds. m_totalcost and the selection flags must stay as they
 		// are until BuyFood runs, because BuyFood reads them then.
@@ -349,7 +349,7 @@ public class TelephoneDlgController : MonoBehaviour {
 		GameController.m_score -= m_totalcost;
 
 		m_carrycount = 0;
-		CarryText.text = m_carrycount+"/"+_CarryCount;
+		CarryText.text = m_carrycount+"/"+_CarryLimit;
 
 		GameController.ViewCoinExp();
 	}

@@ -30,7 +30,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
     public int DIRECTION
     {
         // Assigning a direction swaps the arrow sprite immediately. It must be set before
-        // GuidArrowMoveAnimation, which reads _direction for its axis.
+        // GuideArrowMoveAnimation, which reads _direction for its axis.
         set
         {
             _direction = value ;
@@ -76,7 +76,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
     /// Assigning this always clears the button script, so the food path wins in AddMaskChild. The
     /// stored target changes only when the value is not null.
     /// </summary>
-    public FoodBtnScript METHODFDSRIPT
+    public FoodBtnScript METHODFOODSCRIPT
     {
         set
         {
@@ -199,7 +199,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
                 GuideBox.GetComponent<RectTransform>().localPosition = new Vector3(75 ,  -130 , 0);
                 Guide_text.GetComponent<RectTransform>().sizeDelta = new Vector2(330f, 125f);
                 Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(-105 , -175 , 0);
-                GuidArrowMoveAnimation();
+                GuideArrowMoveAnimation();
                 Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 1 ] ;
                 GameSave();
                 // TutName is cleared before AddMaskChild, so the clone branch there is used, and a
@@ -249,7 +249,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             // The clone stays invisible but still catches the tap over the highlighted spot.
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(-74, 89, 0);
-            GuidArrowMoveAnimation();
+            GuideArrowMoveAnimation();
             Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 13 ] ;
             TutName = string.Empty;
         }
@@ -272,7 +272,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
                 DIRECTION = 4 ;
                 _TutIndex = 9 ;
                 Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3 ( 0 , -5 , 0 ) ;
-                GuidArrowMoveAnimation() ;
+                GuideArrowMoveAnimation() ;
                 Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 2 ] ;
                 GameData.TutorialText.Add("LevelStartBtn");
                 GameSave();
@@ -319,7 +319,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 1 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(-18f , 305f , 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
             Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 4 ] ;
@@ -338,7 +338,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 4 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(-209 , 80 , 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
             Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 5 ] ;
@@ -360,7 +360,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 4 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(-155, -10, 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
             Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 6 ] ;
@@ -382,7 +382,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 4 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(229, -25, 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
             Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 7 ] ;
@@ -407,7 +407,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 1 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(10 , 145 , 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 8 ] ;
         }
         else if ( TutName == "GetCoin" )
@@ -429,7 +429,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 1 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(10 , 130 , 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 9 ] ;
         }
         else if ( TutName == "SendGuestDrink" )
@@ -451,7 +451,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 1 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(10 , 155 , 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 14 ] ;
         }
         else if ( TutName == "Achievement" )
@@ -471,7 +471,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 3 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(-70 , -215 , 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             // The mask's children are counted here and removed from slot 0 in the loop below.
             int _c = MaskImage.transform.childCount;
             for ( int i = 0 ; i < _c ; i++ )
@@ -520,7 +520,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 2 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(128, 15, 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             AddMaskChild () ;
 
             GameObject childObj = MaskImage.transform.GetChild ( 0 ).gameObject ;
@@ -551,7 +551,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 4 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(-174 , -325 , 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
             Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 16 ] ;
@@ -575,7 +575,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 1 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(110 , -395 , 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 15 ] ;
         }
         else if ( TutName == "NewItem1" )
@@ -595,7 +595,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 2 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(-23 , -315 , 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             int _c = MaskImage.transform.childCount;
             for ( int i = 0 ; i < _c ; i++ )
             {
@@ -632,7 +632,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 2 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(-240 , 215 , 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
             Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 19 ] ;
@@ -654,7 +654,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 1 ;
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(120 , -18 , 0);
-            GuidArrowMoveAnimation() ;
+            GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
             Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 17 ] ;
@@ -712,7 +712,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             //生成遮板實大小的按鈕並加入按鈕事件
             GameObject tempButton = Instantiate(m_tutBtn);
             Rect tempRect = m_tutBtn.GetComponent<RectTransform>().rect;
-            Vector3 offserPoint = MaskImage.GetComponent<RectTransform>().localPosition;
+            Vector3 offsetPoint = MaskImage.GetComponent<RectTransform>().localPosition;
 
             tempButton.transform.SetParent(MaskImage.transform);
 
@@ -789,7 +789,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
 
     }
 
-    void GuidArrowMoveAnimation()
+    void GuideArrowMoveAnimation()
     {
         // The tween is centred on the arrow's current position, so each step sets Guide_Arrow's
         // position before calling this. If the arrow is already tweening, the centre is wherever

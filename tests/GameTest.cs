@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from a new player: an empty save folder, read by GamedataRead, and a new host.
+/// Each test starts from a new player: an empty save folder, read by GameDataRead, and a new host.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -28,7 +28,7 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>What a new run reads back from the save.</summary>
-    protected static void Reload() { new GameSaveController().GamedataRead(); }
+    protected static void Reload() { new GameSaveController().GameDataRead(); }
     protected static void Save() { new GameSaveController().GameDataSave(); }
 
     /// <summary>Marks every tutorial step as shown, so that no overlay opens.</summary>
