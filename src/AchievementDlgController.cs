@@ -33,7 +33,7 @@ public class AchievementDlgController : MonoBehaviour
         closeBtn = transform.FindChild("CloseBtn").gameObject;
         string TitleName = "achievements_" + GameData.LangFileName;
 
-        m_Title.GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_collection, TitleName); ;
+        m_Title.GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_collection, TitleName);
 
         for (int i = 0; i < 3; i++)
         {
@@ -123,26 +123,19 @@ public class AchievementDlgController : MonoBehaviour
         {
             case 0:
                 objCount = GameData.RamenList.Count;
-                TabUpgradeFlag = new bool[objCount];
-                TabClaimFlag = new bool[objCount];
-                // Assigning the GameData arrays drops the freshly sized ones, so the flags are
-                // read from the shared arrays and must be at least objCount long.
+                // The flags are read from the shared arrays, which must be at least objCount long.
                 TabUpgradeFlag = GameData.UpgradeRamenFlag;
                 TabClaimFlag = GameData.ClaimRamenFlag;
                 TabSprite = GameData.S_publicramen;
                 break;
             case 1:
                 objCount = GameData.DrinkList.Count;
-                TabUpgradeFlag = new bool[objCount];
-                TabClaimFlag = new bool[objCount];
                 TabUpgradeFlag = GameData.UpgradeDrinkFlag;
                 TabClaimFlag = GameData.ClaimDrinkFlag;
                 TabSprite = GameData.S_publicdrink;
                 break;
             case 2:
                 objCount = GameData.GuestList.Count;
-                TabUpgradeFlag = new bool[objCount];
-                TabClaimFlag = new bool[objCount];
                 TabClaimFlag = GameData.ClaimCustomerFlag;
                 TabUpgradeFlag = GameData.UpgradeCustomerFlag;
                 // Only eight guest sprites are loaded, so a GuestList longer than eight finds no
@@ -166,7 +159,7 @@ public class AchievementDlgController : MonoBehaviour
 
         for (int i = 0; i < objCount; i++)
         {
-            GameObject NewContentObj = (GameObject)Instantiate(m_ContentObject);
+            GameObject NewContentObj = Instantiate(m_ContentObject);
             NewContentObj.transform.SetParent(m_TabContent.transform);
             // Reparenting under a scaled canvas can change the local scale, so it is reset to 1.
             NewContentObj.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);

@@ -101,7 +101,7 @@ public class CompletePanelController : MonoBehaviour {
 	IEnumerator TotalScoreAnim(int num){
 		// Coroutine number n waits n * 0.005 seconds, so a score of 200 finishes its count-up
 		// after one second; each step clears and redraws the previous number.
-		yield return new WaitForSeconds((float)num * 0.005f);
+		yield return new WaitForSeconds(num * 0.005f);
 		ClearChildObject(_ScoreNUM);
 		GameObject _Score = GameData.NumberSprite(GameData.S_N_closing_Score, num.ToString());
 		_Score.transform.SetParent(_ScoreNUM.transform);
@@ -135,7 +135,7 @@ public class CompletePanelController : MonoBehaviour {
 		B_Menu.transform.GetChild(0).gameObject.SetActive(false);
 
 		// One upgrade material per five stars held, truncated: 14 stars give 2.
-		GameData.UpgradeMatCount = (int)((float)GameData.HaveStar / 5f);
+		GameData.UpgradeMatCount = (int)(GameData.HaveStar / 5f);
 
 		TotalScore = score;
 		this.gameObject.SetActive(true);
@@ -266,15 +266,14 @@ public class CompletePanelController : MonoBehaviour {
 
 	IEnumerator StarSound(int index){
 		// Star chimes are spaced 0.3 seconds apart: the third star sounds at 0.6 seconds.
-		yield return new WaitForSeconds(0.3f*(float)index);
+		yield return new WaitForSeconds(0.3f*index);
 		this.GetComponent<AudioSource>().clip = Resources.Load<AudioClip>("sound/jin_bi_gun_dong");
 		this.GetComponent<AudioSource>().Play();
 	}
 
 	private void AchievementCount(){
 		//就在當前關卡解鎖一碗拉麵(計算幾個解鎖1)
-		int Achievementlength = GameData.LevelNoodleviewList[GameData.LevelIndex-1].Length;
-		// Only the first entry of the level's list is checked; Achievementlength is not used.
+		// Only the first entry of the level's list is checked.
 		int NOODLEview = GameData.LevelNoodleviewList[GameData.LevelIndex-1][0];
 		if(GameData.NewNoodleView(GameData.LanguageYindao[0][8].RESTASKSRAMENNAME[NOODLEview]) == false){
 			GameData.UpgradeRamen.Add(GameData.LanguageYindao[0][8].RESTASKSRAMENNAME[NOODLEview]);

@@ -38,7 +38,7 @@ public class KitchenUpgradeController : MonoBehaviour {
 			}
 
 			N_Upgrade++;
-			m_content[i] = Instantiate(Prefabs) as GameObject;
+			m_content[i] = Instantiate(Prefabs);
 			m_content[i].transform.SetParent(_Content.transform);
 			m_content[i].GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
 			m_content[i].GetComponent<RectTransform>().localPosition = Vector3.zero;
@@ -59,7 +59,7 @@ public class KitchenUpgradeController : MonoBehaviour {
 		if(closeBtn.GetComponent<ButtonScript>() == null){
 			closeBtn.AddComponent<ButtonScript>();
 		}
-		closeBtn.GetComponent<ButtonScript>().Parent = transform.parent.gameObject as GameObject;
+		closeBtn.GetComponent<ButtonScript>().Parent = transform.parent.gameObject;
 		closeBtn.GetComponent<ButtonScript>().FunctionName = "OnCloseBtn";
 		closeBtn.GetComponent<ButtonScript>().ButtonName = "Achievement";
 

@@ -77,7 +77,6 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
             return;
 
         Vector2 size = Scrollect.GetComponent<RectTransform>().sizeDelta;
-        Rect buttonParentRect = Scrollect.GetComponent<RectTransform>().rect;
         
         // Top of the visible area, measured in content space.
         Vector3 movepos = new Vector3(0, size.y / 2, 0) - Scrollect.GetComponent<RectTransform>().localPosition;
@@ -180,7 +179,7 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
             else
             {
                 // Shows minutes and seconds of the remaining time, for example 3:07.
-                string str = GameData.NumberToString(LeftPowertime.Minutes) + ":" + GameData.NumberToString(LeftPowertime.Seconds);;
+                string str = GameData.NumberToString(LeftPowertime.Minutes) + ":" + GameData.NumberToString(LeftPowertime.Seconds);
                 PowerTimeView(str);
             }
         }
@@ -303,7 +302,7 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
         {
             // LevelStars and LevelBtnPos must each hold at least 180 entries, one per button.
             int stars = GameData.LevelStars[i];
-            GameObject newView = Instantiate(Prefab) as GameObject;
+            GameObject newView = Instantiate(Prefab);
             newView.transform.SetParent(m_Parent.transform);
 
             newView.GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_levelbtn, "levelBtn_" + stars.ToString());
@@ -516,7 +515,7 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
 
             string path = "Image/Addresources/public_ramen/rslm" + GameData.RamenIMGNum(ramenIndex).ToString() + "_10" + GameData.NumberToString(ramenIndex);
 
-            GameObject ramenobj = Instantiate(prebj) as GameObject;
+            GameObject ramenobj = Instantiate(prebj);
             ramenobj.transform.SetParent(noodle_scrollPan);
             ramenobj.GetComponent<Image>().sprite = Resources.Load<Sprite>(path);
             ramenobj.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
@@ -529,7 +528,6 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
 
         GameData.ScaleAnimation(StartLevelPanel.transform.GetChild(0).gameObject, 0.3f, 0.6f, 1);
 
-        Vector3 orginal_pos = TopCoinPanel.transform.localPosition;
         if (TopCoinPanel.GetComponent<Animator>() == null)
             TopCoinPanel.AddComponent<Animator>();
         TopCoinPanel.GetComponent<Animator>().runtimeAnimatorController = Resources.Load<RuntimeAnimatorController>("Anim/TopCoinPanel");

@@ -14,7 +14,7 @@ public class LoginSceneController : MonoBehaviour
         // Saved data is read first so GameData.LangFileName is set before the start button sprite
         // is chosen below.
         GameSaveDataRead();
-        StartBtn = GameObject.Find("StartBtn").gameObject;
+        StartBtn = GameObject.Find("StartBtn");
         Sprite[] s = Resources.LoadAll<Sprite>("Image/welcome");
         StartBtn.transform.GetChild(0).GetComponent<Image>().sprite = GameData.SpriteIndex(s, "start_" + GameData.LangFileName);
         GameData.Can_Size = GameObject.Find("Canvas").GetComponent<RectTransform>().sizeDelta;
