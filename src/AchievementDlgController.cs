@@ -50,7 +50,7 @@ public class AchievementDlgController : MonoBehaviour
             // LevelIndex carries the tab number back to OnTabBtnClick, which uses it as m_TabIndex
             // and to index minY and maxY.
             mBtnScript.LevelIndex = i;
-            m_TabBtn[i].transform.GetChild(0).GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][7].RESTASKS[i];
+            m_TabBtn[i].transform.GetChild(0).GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResTasks].RESTASKS[i];
         }
 
         m_TabContent = transform.FindChild("A_content").GetChild(0).gameObject;
@@ -178,7 +178,7 @@ public class AchievementDlgController : MonoBehaviour
                     UnknownImageName = "unknownCustomers";
                 
 
-                NewContentObj.transform.FindChild("Title").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][7].RESTASKS[m_TabIndex];
+                NewContentObj.transform.FindChild("Title").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResTasks].RESTASKS[m_TabIndex];
 
                 NewContentObj.transform.FindChild("Image").GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_collection, UnknownImageName);
 
@@ -198,7 +198,7 @@ public class AchievementDlgController : MonoBehaviour
                     ImageName = "Image/Addresources/public_ramen/rslm" + GameData.RamenIMGNum(i + 1).ToString() + "_10" + GameData.NumberToString(i + 1);
                     NewContentObj.transform.FindChild("Image").GetComponent<Image>().sprite = Resources.Load<Sprite>(ImageName);
 
-                    NewContentObj.transform.FindChild("Title").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][8].RESTASKSRAMENNAME[i + 1];
+                    NewContentObj.transform.FindChild("Title").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResTasksRamen].RESTASKSRAMENNAME[i + 1];
 
                     NewContentObj.transform.FindChild("Cash_T").GetComponent<Text>().text = GameData.RamenList[i].RamenCash.ToString();
                     NewContentObj.transform.FindChild("Point_T").GetComponent<Text>().text = GameData.RamenList[i].RamenPoint.ToString();
@@ -209,7 +209,7 @@ public class AchievementDlgController : MonoBehaviour
                     ImageName = "drink_" + (2011 + i).ToString();
                     NewContentObj.transform.FindChild("Image").GetComponent<Image>().sprite = GameData.SpriteIndex(TabSprite, ImageName);
 
-                    NewContentObj.transform.FindChild("Title").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][9].RESTASKSDRINKNAME[i + 1];
+                    NewContentObj.transform.FindChild("Title").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResTasksDrinks].RESTASKSDRINKNAME[i + 1];
 
                     NewContentObj.transform.FindChild("Cash_T").GetComponent<Text>().text = GameData.DrinkList[i].m_Cash.ToString();
                     NewContentObj.transform.FindChild("Point_T").GetComponent<Text>().text = GameData.DrinkList[i].m_Coin.ToString();
@@ -220,7 +220,7 @@ public class AchievementDlgController : MonoBehaviour
                     ImageName = "guest_0" + (i + 1).ToString() + "_01";
                     NewContentObj.transform.FindChild("Image").GetComponent<Image>().sprite = GameData.SpriteIndex(TabSprite, ImageName);
 
-                    NewContentObj.transform.FindChild("Title").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][10].RESTASKSCUSTOMERNAME[i + 1];
+                    NewContentObj.transform.FindChild("Title").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResTasksCustomers].RESTASKSCUSTOMERNAME[i + 1];
 
                     NewContentObj.transform.FindChild("Cash_T").GetComponent<Text>().text = GameData.GuestList[i].Cash.ToString();
                     NewContentObj.transform.FindChild("Point_T").GetComponent<Text>().text = GameData.GuestList[i].Point.ToString();

@@ -212,10 +212,10 @@ public class CompletePanelController : MonoBehaviour {
 		if(starcount < 3){
 			// Three stars or more picks the second closing message; anything fewer, including a
 			// loss, picks the first.
-			Dlg_Text.text = GameData.LanguageYindao[GameData.LanguageIndex][11].RESCLOSING[0];
+			Dlg_Text.text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResClosing].RESCLOSING[0];
 
 		}else if(starcount >= 3){
-			Dlg_Text.text = GameData.LanguageYindao[GameData.LanguageIndex][11].RESCLOSING[1];
+			Dlg_Text.text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResClosing].RESCLOSING[1];
 		}
 
 		_ScoreIMG.GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_closing, "score_" + GameData.LangFileName);
@@ -275,8 +275,8 @@ public class CompletePanelController : MonoBehaviour {
 		//就在當前關卡解鎖一碗拉麵(計算幾個解鎖1)
 		// Only the first entry of the level's list is checked.
 		int NOODLEview = GameData.LevelNoodleviewList[GameData.LevelIndex-1][0];
-		if(GameData.NewNoodleView(GameData.LanguageYindao[0][8].RESTASKSRAMENNAME[NOODLEview]) == false){
-			GameData.UpgradeRamen.Add(GameData.LanguageYindao[0][8].RESTASKSRAMENNAME[NOODLEview]);
+		if(GameData.NewNoodleView(GameData.LanguageYindao[0][(int)ResIndex.ResTasksRamen].RESTASKSRAMENNAME[NOODLEview]) == false){
+			GameData.UpgradeRamen.Add(GameData.LanguageYindao[0][(int)ResIndex.ResTasksRamen].RESTASKSRAMENNAME[NOODLEview]);
 			GameData.AchievementCount ++;
 			// UpgradeRamenFlag is indexed from zero while NOODLEview is treated as starting at 1.
 			GameData.UpgradeRamenFlag[NOODLEview-1] = true;
@@ -290,9 +290,9 @@ public class CompletePanelController : MonoBehaviour {
 	//飲品服務判斷
 	private int DrinkViewInGame(){
 		int count = 0;
-		int waiter = GameData.KitchenUpgrade[2];
-		int boss = GameData.KitchenUpgrade[1];
-		int assistant = GameData.KitchenUpgrade[0];
+		int waiter = GameData.KitchenUpgrade[(int)KITCHENUPGRADE.DrinkPorka];
+		int boss = GameData.KitchenUpgrade[(int)KITCHENUPGRADE.DrinkJuice];
+		int assistant = GameData.KitchenUpgrade[(int)KITCHENUPGRADE.DrinkCream];
 		// Drink slots are laid out in blocks of five: assistant levels map to 0 to 4, boss levels
 		// to 5 to 9, waiter levels to 10 to 14. The assistant's drink needs level 3 reached, while
 		// the others use their upgrade's m_needLevel.
@@ -305,7 +305,7 @@ public class CompletePanelController : MonoBehaviour {
 			}
 
 		}
-		if(boss > 0 && GameData.LastLevelIndex >= GameData.KitUpgradeList[1][boss].m_needLevel ){
+		if(boss > 0 && GameData.LastLevelIndex >= GameData.KitUpgradeList[(int)KITCHENUPGRADE.DrinkJuice][boss].m_needLevel ){
 			bool _Bool = GameData.NewDrinkView(GameData.DrinkList[5+boss-1].m_Name);
 			if(_Bool == false){
 				GameData.UpgradeDrink[5+boss-1] = GameData.DrinkList[5+boss-1].m_Name;
@@ -314,7 +314,7 @@ public class CompletePanelController : MonoBehaviour {
 			}
 
 		}
-		if(waiter > 0 && GameData.LastLevelIndex >= GameData.KitUpgradeList[2][waiter].m_needLevel ){
+		if(waiter > 0 && GameData.LastLevelIndex >= GameData.KitUpgradeList[(int)KITCHENUPGRADE.DrinkPorka][waiter].m_needLevel ){
 			bool _Bool = GameData.NewDrinkView(GameData.DrinkList[10+waiter-1].m_Name);
 			if(_Bool == false){
 				GameData.UpgradeDrink[10+waiter-1] = GameData.DrinkList[10+waiter-1].m_Name;

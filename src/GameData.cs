@@ -115,12 +115,12 @@ public class GameData
 		}
 
 		for (int i = 0; i < 82; i++)
-			RamenList.Add(new _RAMEN { RamenType = RamenIMGNum(i + 1), Name = LanguageYindao[0][8].RESTASKSRAMENNAME[i + 1], RamenCash = 1 + i % 3, RamenPoint = 20 + 10 * (i % 5), DrinkType = i % 3 });
+			RamenList.Add(new _RAMEN { RamenType = RamenIMGNum(i + 1), Name = LanguageYindao[0][(int)ResIndex.ResTasksRamen].RESTASKSRAMENNAME[i + 1], RamenCash = 1 + i % 3, RamenPoint = 20 + 10 * (i % 5), DrinkType = i % 3 });
 		for (int i = 0; i < 15; i++)
-			DrinkList.Add(new Drinks { m_cost = 5 + i, m_Name = LanguageYindao[0][9].RESTASKSDRINKNAME[i + 1], m_FileName = "drink_" + (2011 + i), m_Cash = 1 + i / 5, m_Coin = 30 + 10 * (i % 5) });
+			DrinkList.Add(new Drinks { m_cost = 5 + i, m_Name = LanguageYindao[0][(int)ResIndex.ResTasksDrinks].RESTASKSDRINKNAME[i + 1], m_FileName = "drink_" + (2011 + i), m_Cash = 1 + i / 5, m_Coin = 30 + 10 * (i % 5) });
 		int[] appear = { 0, 2, 5, 10, 20, 30, 45, 60 };
 		for (int i = 0; i < 8; i++)
-			GuestList.Add(new _Guest { Type = i + 1, Name = LanguageYindao[0][10].RESTASKSCUSTOMERNAME[i + 1], Cash = 2 + i / 2, Point = 50 + 25 * i, AppearLevel = appear[i] });
+			GuestList.Add(new _Guest { Type = i + 1, Name = LanguageYindao[0][(int)ResIndex.ResTasksCustomers].RESTASKSCUSTOMERNAME[i + 1], Cash = 2 + i / 2, Point = 50 + 25 * i, AppearLevel = appear[i] });
 
 		// Kitchen items in KITCHENUPGRADE order: top level, price per level (cash, coin; 0 = not
 		// asked), level needed (base + step per level), and the item's value at each level.

@@ -43,7 +43,7 @@ public class GameSceneController : MonoBehaviour
 
         m_score = 0;
         StartFlag = true;
-        m_time = GameData.KitUpgradeList[6][GameData.KitchenUpgrade[6]].m_GiveNow / 10f;
+        m_time = GameData.KitUpgradeList[(int)KITCHENUPGRADE.Kitchen][GameData.KitchenUpgrade[(int)KITCHENUPGRADE.Kitchen]].m_GiveNow / 10f;
         InitFoodBtn();
         SetButtonMethod(PauseBtn, "OnPauseBtnClick");
         SetButtonMethod(PhoneBtn, "OnPhoneBtnClick");

@@ -70,18 +70,18 @@ public class KitchenUpgradeController : MonoBehaviour {
 		KitUpgrade _upgrade_ = GameData.KitUpgradeList [index] [GameData.KitchenUpgrade [index]];
 
 	//标题
-		m_content[index].transform.FindChild("Title").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][3].RESMARKETUPGRADENAME[index];
+		m_content[index].transform.FindChild("Title").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResMarketUpgrades].RESMARKETUPGRADENAME[index];
 		
 		
 	//说明文字
-		m_content[index].transform.FindChild("explain").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][3].RESMARKETUPGRADEEXPLAIN[index];
+		m_content[index].transform.FindChild("explain").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResMarketUpgrades].RESMARKETUPGRADEEXPLAIN[index];
 
 	//加点图片
-		if(index == 4){
+		if(index == (int)KITCHENUPGRADE.Snack){
 			m_content[index].transform.FindChild("upgrade").FindChild("point_upgrade").GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_public1,"upgrade_heart");
-		}else if(index == 6){
+		}else if(index == (int)KITCHENUPGRADE.Kitchen){
 			m_content[index].transform.FindChild("upgrade").FindChild("point_upgrade").GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_upgradekitchen,"upgrade_time");
-		}else if(index == 5){
+		}else if(index == (int)KITCHENUPGRADE.Telephone){
 			m_content[index].transform.FindChild("upgrade").FindChild("point_upgrade").GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_upgradekitchen,"upgrade_phone");
 		}
 		m_content[index].transform.FindChild("upgrade").FindChild("point_upgrade").GetComponent<Image>().SetNativeSize();
@@ -196,7 +196,7 @@ public class KitchenUpgradeController : MonoBehaviour {
 
 	//升级下的数值投影；
 		Transform _change_ = m_content[index].transform.FindChild("upgrade");
-		if(index == 6){
+		if(index == (int)KITCHENUPGRADE.Kitchen){
 			_change_.transform.FindChild("upgrade_now").GetComponent<Text>().text = (_upgrade_.m_GiveNow/10f).ToString()+"s";
 			_change_.transform.FindChild("upgrade_late").GetComponent<Text>().text = (_upgrade_.m_GiveAfter/10f).ToString()+"s";
 		}else{

@@ -439,7 +439,7 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
         Panel.transform.FindChild("Level_").GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_checked, "play_level_" + GameData.LangFileName);
 
 
-        Panel.transform.FindChild("Next_target").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][1].RESCHECK;
+        Panel.transform.FindChild("Next_target").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResChecked].RESCHECK;
 
         Panel.transform.FindChild("StartBtn").FindChild("start_IMG").GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_checked, "play_play_" + GameData.LangFileName);
 
@@ -520,7 +520,7 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
             ramenobj.GetComponent<Image>().sprite = Resources.Load<Sprite>(path);
             ramenobj.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
-            if(GameData.NewNoodleView(GameData.LanguageYindao[0][8].RESTASKSRAMENNAME[ramenIndex]))
+            if(GameData.NewNoodleView(GameData.LanguageYindao[0][(int)ResIndex.ResTasksRamen].RESTASKSRAMENNAME[ramenIndex]))
             {
                 ramenobj.transform.GetChild(0).gameObject.SetActive(false);
             }
@@ -719,14 +719,14 @@ public class LevelSceneController : MonoBehaviour,IDragHandler,IEndDragHandler {
         if(GameData.LockClickFlag)
         {
             UnlockText.GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_lockpoup, "congratulations_" + GameData.LangFileName);
-            LockExplain.text = GameData.LanguageYindao[GameData.LanguageIndex][14].RESLOCKNAME[0];
+            LockExplain.text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResLock].RESLOCKNAME[0];
         }
         else
         {
             UnlockText.GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_lockpoup, "so_easy_" + GameData.LangFileName);
             // RESLOCKNAME[0] is the unlock message, so the hints for each cloud start at index +
             // 1.
-            LockExplain.text = GameData.LanguageYindao[GameData.LanguageIndex][14].RESLOCKNAME[index + 1];
+            LockExplain.text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResLock].RESLOCKNAME[index + 1];
         }
 
         if (OkOrClosedBtn.GetComponent<ButtonScript>() == null)

@@ -68,7 +68,7 @@ public class MaterialUpgradeController : MonoBehaviour
             DestroyImmediate(_Content.transform.GetChild(0).gameObject);
         }
         m_Title.GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_upgradefood, title_name);
-        title_explain.text = GameData.LanguageYindao[GameData.LanguageIndex][2].RESUPGRADETITLE;
+        title_explain.text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResUpgrade].RESUPGRADETITLE;
         HaveStar.text = GameData.HaveStar.ToString();
 
         int len = GameData.MaterialUpgradeList.Length;
@@ -116,9 +116,9 @@ public class MaterialUpgradeController : MonoBehaviour
         // Sprite names are offset by 102, so row 0 shows food_on_bowl_102.
         string food_name = "food_on_bowl_" + (102 + index).ToString();
         instance.transform.FindChild("Image").GetComponent<Image>().sprite = GameData.SpriteIndex(GameData.S_gamefood, food_name);
-        string Title_Name = GameData.LanguageYindao[GameData.LanguageIndex][2].RESUPGRADEINTRO[index];
+        string Title_Name = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResUpgrade].RESUPGRADEINTRO[index];
         instance.transform.FindChild("Title").GetComponent<Text>().text = Title_Name;
-        instance.transform.FindChild("explain").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][2].RESUPGRADEEXPLAIN[index];
+        instance.transform.FindChild("explain").GetComponent<Text>().text = GameData.LanguageYindao[GameData.LanguageIndex][(int)ResIndex.ResUpgrade].RESUPGRADEEXPLAIN[index];
         int dt = GameData.MaterialUpgradeList[index];
         // Level 3 is the cap, so the upgrade button is hidden there.
         if(dt==3)

@@ -20,7 +20,7 @@ public class TelephoneDlgController : MonoBehaviour {
 	void Start () {
 		// A kitchen upgrade level of zero still lets the player carry one item, so the limit is
 		// never below 1.
-		_CarryLimit = GameData.KitchenUpgrade[5];
+		_CarryLimit = GameData.KitchenUpgrade[(int)KITCHENUPGRADE.Telephone];
 		if (_CarryLimit == 0)
 		{
 			_CarryLimit++;

@@ -173,7 +173,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
                 Guide_text.GetComponent<RectTransform>().sizeDelta = new Vector2(408f, 177f);
                 // Bubble text is indexed by language first, then by a fixed slot in RESYINDAO for
                 // each step.
-                Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 0 ] ;
+                Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 0 ] ;
 
                 // The next tap on the overlay, at index 0, opens the FirstBtn step.
                 TutName = "FirstBtn" ;
@@ -200,7 +200,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
                 Guide_text.GetComponent<RectTransform>().sizeDelta = new Vector2(330f, 125f);
                 Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(-105 , -175 , 0);
                 GuideArrowMoveAnimation();
-                Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 1 ] ;
+                Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 1 ] ;
                 GameSave();
                 // TutName is cleared before AddMaskChild, so the clone branch there is used, and a
                 // later tap does not replay a step.
@@ -226,7 +226,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             MaskImage.transform.parent.gameObject.SetActive ( false ) ;
             DIRECTION = 0 ;
             _TutIndex = 0 ;
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 12 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 12 ] ;
             // After this bubble, the next overlay tap continues to ClickDrink.
             TutName = "ClickDrink" ;
         }
@@ -250,7 +250,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(-74, 89, 0);
             GuideArrowMoveAnimation();
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 13 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 13 ] ;
             TutName = string.Empty;
         }
         else if ( TutName == "LevelStartBtn" )
@@ -273,7 +273,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
                 _TutIndex = 9 ;
                 Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3 ( 0 , -5 , 0 ) ;
                 GuideArrowMoveAnimation() ;
-                Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 2 ] ;
+                Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 2 ] ;
                 GameData.TutorialText.Add("LevelStartBtn");
                 GameSave();
                 AddMaskChild();
@@ -300,7 +300,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             DIRECTION = 0 ;
             // Index 99 makes the next tap close the panel.
             _TutIndex = 99 ;
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 3 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 3 ] ;
         }
         else if ( TutName == "FirstRamenView" )
         {
@@ -322,7 +322,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 4 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 4 ] ;
         }
         else if ( TutName == "FirstFood" )
         {
@@ -341,7 +341,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 5 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 5 ] ;
         }
         else if ( TutName == "SecondFood" )
         {
@@ -363,7 +363,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 6 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 6 ] ;
         }
         else if ( TutName == "SoupFood" )
         {
@@ -385,7 +385,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 7 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 7 ] ;
         }
         else if ( TutName == "CompleteFood" )
         {
@@ -408,7 +408,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(10 , 145 , 0);
             GuideArrowMoveAnimation() ;
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 8 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 8 ] ;
         }
         else if ( TutName == "GetCoin" )
         {
@@ -430,7 +430,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(10 , 130 , 0);
             GuideArrowMoveAnimation() ;
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 9 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 9 ] ;
         }
         else if ( TutName == "SendGuestDrink" )
         {
@@ -452,7 +452,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(10 , 155 , 0);
             GuideArrowMoveAnimation() ;
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 14 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 14 ] ;
         }
         else if ( TutName == "Achievement" )
         {
@@ -495,7 +495,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             // For example, with the mask at (-167, -221) the clone sits at (167, 221) inside it.
             tempButton.transform.localPosition = -offsetPoint;
 
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 10 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 10 ] ;
         }
         else if ( TutName == "AchieveClaim" )
         {
@@ -530,7 +530,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
                 childObj.transform.GetChild ( i ).gameObject.SetActive ( true ) ;
             }
 
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 11 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 11 ] ;
             // The game is saved a second time after the whole step has been set up.
             GameSave() ;
         }
@@ -554,7 +554,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 16 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 16 ] ;
         }
         else if ( TutName == "UsedUp" )
         {
@@ -576,7 +576,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             _TutIndex = 9 ;
             Guide_Arrow.GetComponent<RectTransform>().localPosition = new Vector3(110 , -395 , 0);
             GuideArrowMoveAnimation() ;
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 15 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 15 ] ;
         }
         else if ( TutName == "NewItem1" )
         {
@@ -613,7 +613,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             // The mask's offset is cancelled here as in the Achievement step. With the mask at
             // (-24, -218) the clone goes to (24, 218) inside it.
             tempButton.transform.localPosition = -offsetPoint;
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 18 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 18 ] ;
         }
         else if ( TutName == "NewItem2" )
         {
@@ -635,7 +635,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 19 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 19 ] ;
         }
         else if ( TutName == "UseSnack" )
         {
@@ -657,7 +657,7 @@ public class TutorialController : MonoBehaviour , IPointerClickHandler
             GuideArrowMoveAnimation() ;
             AddMaskChild();
             MaskImage.transform.GetChild(0).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
-            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ 0 ].RESYINDAO [ 17 ] ;
+            Guide_text.text = GameData.LanguageYindao [ GameData.LanguageIndex ] [ (int)ResIndex.ResYindao ].RESYINDAO [ 17 ] ;
         }
     }
 
